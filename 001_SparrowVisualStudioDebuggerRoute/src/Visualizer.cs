@@ -5,6 +5,8 @@ using System.Web;
 using Microsoft.VisualStudio.DebuggerVisualizers;
 using System.Runtime.Serialization.Formatters.Binary;
 
+[assembly: System.Diagnostics.DebuggerVisualizer(typeof(Sparrow.VisualStudio.Debugger.RouteVisualizer.Visualizer), typeof(Sparrow.VisualStudio.Debugger.RouteVisualizer.Serializer), Target = typeof(RouteCollection), Description = "Route Visualizer")]
+
 namespace Sparrow.VisualStudio.Debugger.RouteVisualizer
 {
     public class Visualizer : DialogDebuggerVisualizer
