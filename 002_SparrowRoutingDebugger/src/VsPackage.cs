@@ -82,7 +82,7 @@ namespace Sparrow.RoutingDebugger
             // This asks for administrator rights. If the user declines the prompt, Process.Start
             // throws a Win32Exception.
             startInfo.Verb = "runas";
-            startInfo.Arguments = visualizer;
+            startInfo.Arguments = "\"" + visualizer + "\"";
 
             // The call does not wait for the installer to finish or check its exit code.
             Process.Start(startInfo);
