@@ -45,9 +45,13 @@ namespace Sparrow.VisualStudio.Debugger.RouteVisualizer
             {
                 Route route = routeBase as Route;
                 RouteRow row = new RouteRow();
-                row.Url = route != null ? route.Url : routeBase.GetType().FullName;
-                if (route != null)
+                if (route == null)
                 {
+                    row.Url = routeBase.GetType().FullName;
+                }
+                else
+                {
+                    row.Url = route.Url;
                     row.Defaults = Format(route.Defaults);
                     row.Constraints = Format(route.Constraints);
                     row.DataTokens = Format(route.DataTokens);
