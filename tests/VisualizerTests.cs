@@ -27,6 +27,15 @@ namespace Sparrow.Tests
         }
     }
 
+    public class PathRoute : PlainRoute
+    {
+        // No parameterless constructor, so its JSON form cannot be rebuilt.
+        public PathRoute(string path)
+        {
+            Path = path;
+        }
+    }
+
     [Serializable]
     public class SerializableRoute : PlainRoute, ISerializable
     {
@@ -53,6 +62,7 @@ namespace Sparrow.Tests
             RouteCollection routes = new RouteCollection();
             routes.Add(new Route("products/{id}", null));
             routes.Add(new Route("{controller}/{action}", new RouteValueDictionary(new { controller = "Home", action = "Index" }), null));
+            routes.Add(new PathRoute("~/"));
             List<RouteRow> rows = null;
             Timer timer = new Timer { Interval = 200 };
             timer.Tick += (sender, e) =>

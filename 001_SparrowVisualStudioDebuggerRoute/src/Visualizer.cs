@@ -27,9 +27,10 @@ namespace Sparrow.VisualStudio.Debugger.RouteVisualizer
                 if (_Transporters != null)
                 {
                     // Routes are added in transported order, which keeps the table's matching
-                    // order.
+                    // order. A route that could not be rebuilt comes back null and is left out.
                     foreach (RouteBase route in _Transporters.Routes())
-                        f.RouteCollection.Add(route);
+                        if (route != null)
+                            f.RouteCollection.Add(route);
 
                     // Builds a request from the carried paths so routes can be matched against it.
                     f.RequestContext = new DebugHttpContext(new DebugHttpRequest(_Transporters.AppRelativeCurrentExecutionFilePath, _Transporters.PathInfo));
