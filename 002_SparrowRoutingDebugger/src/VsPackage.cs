@@ -84,8 +84,11 @@ namespace Sparrow.RoutingDebugger
             startInfo.Verb = "runas";
             startInfo.Arguments = "\"" + visualizer + "\"";
 
-            // The call does not wait for the installer to finish or check its exit code.
-            Process.Start(startInfo);
+            // The call does not wait for the installer to finish or check its exit code; the
+            // process handle is released at once.
+            using (Process.Start(startInfo))
+            {
+            }
         }
     }
 }
