@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.Web.Routing;
-using System.Web.Script.Serialization;
 
 namespace Sparrow.VisualStudio.Debugger.RouteVisualizer
 {
@@ -27,8 +26,6 @@ namespace Sparrow.VisualStudio.Debugger.RouteVisualizer
             Defaults = new Dictionary<string, JsonObject>();
 
             Url = route.Url;
-
-            JavaScriptSerializer serializer = new JavaScriptSerializer();
 
             if (route.Constraints != null)
             {
